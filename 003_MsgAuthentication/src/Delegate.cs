@@ -1,0 +1,7 @@
+using System.Data;
+
+namespace MsgAuthentication
+{
+    public delegate void SetDvgInfo(string text, DataTable dt);
+    public delegate void SetProcessInfo(string strInfo);
+}
