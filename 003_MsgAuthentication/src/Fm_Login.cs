@@ -15,8 +15,6 @@ using MsgAuthentication.helper;
 using static MsgAuthentication.helper.CVRSDK;
 using Newtonsoft.Json;
 using System.Security.Cryptography.X509Certificates;
-using static MsgAuthentication.helper.DevUtil;
-using Unicode;
 using static MsgAuthentication.helper.NetOpt;
 
 namespace MsgAuthentication

@@ -811,6 +811,18 @@ namespace Repository
         }
 
         /// <summary>
+        /// 批量执行更新航次计划语句
+        /// </summary>
+        /// <param name="cruisePlans"></param>
+        /// <returns></returns>
+        private string GetCruiseUpdateQ(List<Entity.CruisePlan> cruisePlans)
+        {
+            StringBuilder sqlCruisePlan = new StringBuilder(@"");
+            GetUpCruisesByPsg(cruisePlans, sqlCruisePlan);
+            return sqlCruisePlan.ToString();
+        }
+
+        /// <summary>
         /// 批量执行删除乘客语句
         /// </summary>
         /// <param name="passengers"></param>

@@ -7,7 +7,7 @@ using Newtonsoft.Json;
 using Entity;
 using RabbitMQ.Client.Events;
 using Repository;
-using EventLog;
+using NLoger = EventLog.NLoger;
 using System.Collections.Concurrent;
 
 namespace MsgAuthentication.helper
