@@ -1526,7 +1526,7 @@ namespace MsgAuthentication
                                     psgArgs.sceenUrl = sceenDir + "\\" + Guid.NewGuid().ToString() + "$$screen.jpeg";
                                     if (!File.Exists(psgArgs.sceenUrl))
                                     {
-                                        bitmap.Save(psgArgs.sceenUrl, ImageFormat.Jpeg);
+                                        using (var sceenFile = File.Create(psgArgs.sceenUrl)) bitmap.Save(sceenFile, ImageFormat.Jpeg);
                                     }
                                     sceenBytes = StreamUtil.GetBytesBs64Bmp(bitmap);
                                     if (!rabbitMqConnectStatus)

@@ -187,7 +187,7 @@ namespace MsgAuthentication.helper
                     break;
                 case 6:
                     pitem.country = new Country();
-                    pitem.country.Id = pitem.id;
+                    pitem.country.Id = pitem.countryId;
                     pitem.country.Name = v;
                     break;
                 case 7:

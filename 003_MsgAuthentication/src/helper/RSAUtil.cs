@@ -172,7 +172,7 @@ namespace MsgAuthentication.helper
                 byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
 
                 string resultString = Convert.ToBase64String(encryptedResult);
-                return HttpUtility.UrlEncode(resultString);
+                return System.Net.WebUtility.UrlEncode(resultString);
             }
             catch (Exception ex)
             {

@@ -116,7 +116,7 @@ namespace MsgAuthentication.helper
         /// <param name="picPath">图片地址</param>
         public static Bitmap GetBitmap(string picPath)
         {
-            return new Bitmap(picPath);
+            return new Bitmap(new MemoryStream(File.ReadAllBytes(picPath)));
         }
 
         /// <summary>
