@@ -1611,7 +1611,7 @@ namespace MsgAuthentication
                             psgArgs.checkinTime = DateTime.Now;
                             try
                             {
-                                if (taskHs.Count < 1)
+                                if (taskHs.All(a => a.IsCompleted || a.Id == Task.CurrentId))
                                 {
                                     DeletePicInfo(psgArgs);
                                 }

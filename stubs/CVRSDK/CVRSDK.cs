@@ -3,8 +3,8 @@
  * can't be had here. The reader answers on USB port 1001. A card lies on the reader while the text
  * file card.txt stands beside the program: one field a line, in UTF-8, in this order: name, sex,
  * nation, birthday, address, number, department, start date, end date, SAM id. The Get* calls
- * hand the fields of the card last read over in GB2312, and CVR_Read_Content draws the card's
- * photo into Packages resoure/CRV100UC/zp.bmp beside the program.
+ * hand the fields of the card last read over in GB2312, and CVR_Read_Content draws the photo of
+ * each new card into Packages resoure/CRV100UC/zp.bmp beside the program.
  */
 using System;
 using System.Drawing;
@@ -60,8 +60,10 @@ namespace MsgAuthentication.helper
             var lines = File.ReadAllLines(CardFile, Encoding.UTF8);
             if (lines.Length < card.Length)
                 return 0;
-            card = lines;
             var photoDir = Path.Combine(BaseDir, "Packages resoure", "CRV100UC");
+            if (string.Join("\n", lines) == string.Join("\n", card) && File.Exists(Path.Combine(photoDir, "zp.bmp")))
+                return 1;
+            card = lines;
             Directory.CreateDirectory(photoDir);
             using (var photo = new Bitmap(102, 126))
             using (var g = Graphics.FromImage(photo))

@@ -139,8 +139,7 @@ namespace MsgAuthentication.Tests
 
             // the new password signs in; the old one is back for the next run
             var newToken = (NetworkArgs)Priv.Call(typeof(Fm_Login), "GetToken", "inspector", "Inspector2026");
-            var result = NetOpt.ChangePassword<NetworkArgs>(ref newToken, "Inspector2026", "inspector1", "inspector1");
-            Assert.Equal("1", result.status);
+            Assert.Equal("1", NetOpt.ChangePassword<NetworkArgs>(ref newToken, "Inspector2026", "inspector1", "inspector1").status);
         }
 
         [Fact]

@@ -120,6 +120,8 @@ namespace MsgAuthentication.Tests
                 foreach (var form in Application.OpenForms.Cast<Form>().Where(f => f.Visible && f.Modal && !known.Contains(f)).ToList())
                 {
                     known.Add(form);
+                    // a dialog left to the finalizer would lay out its owner, by then disposed
+                    GC.SuppressFinalize(form);
                     if (form.GetType().Name == "MessageBoxForm")
                     {
                         texts.Add(Priv.Get<string>(form, "msgbox_text"));
