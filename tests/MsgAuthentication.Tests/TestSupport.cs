@@ -65,6 +65,14 @@ namespace MsgAuthentication.Tests
             new CommonBll().OptReceivedData(new BaseMessage { type = "passenger", eventType = "create", body = passengers.ToList() });
         }
 
+        /// <summary>
+        /// Whether a voyage list holds the voyage; an empty list is the no-data table.
+        /// </summary>
+        public static bool Lists(System.Data.DataTable voyages, string voyageId)
+        {
+            return voyages.Columns.Contains("CruiseId") && voyages.Select("CruiseId='" + voyageId + "'").Length == 1;
+        }
+
         public static Passenger Read(string id)
         {
             return new CommonBll().GetPassenger(new PassengerArgs { psId = id });
