@@ -133,6 +133,9 @@ namespace MsgAuthentication.Tests
             form.Show();
             StartCamera();
             Search("E12345678");
+            Assert.False(((DataGridViewDisableButtonCell)Grid.Rows[0].Cells["btPass"]).Enabled);
+            ClickPassenger("btPass");
+            Assert.Equal(0, Priv.Get<HashSet<System.Threading.Tasks.Task>>(form, "taskHs").Count);
             ClickPassenger("btCheck");
             ClickPassenger("btPass", dialog =>
             {

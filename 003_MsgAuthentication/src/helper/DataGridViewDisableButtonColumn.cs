@@ -1,3 +1,4 @@
+using System;
 using System.Drawing;
 using System.Windows.Forms;
 
@@ -11,6 +12,7 @@ namespace MsgAuthentication.helper
         public DataGridViewDisableButtonColumn(bool enabled)
         {
             CellTemplate = new DataGridViewDisableButtonCell() { Enabled = enabled };
+            MinimumWidth = 48;
         }
     }
 
@@ -40,13 +42,11 @@ namespace MsgAuthentication.helper
                 base.OnMouseUp(e);
         }
 
+        /// <summary>
+        /// 画按钮及其文字（空值时为列的NullValue）；禁用时灰色
+        /// </summary>
         protected override void Paint(Graphics graphics, Rectangle clipBounds, Rectangle cellBounds, int rowIndex, DataGridViewElementStates elementState, object value, object formattedValue, string errorText, DataGridViewCellStyle cellStyle, DataGridViewAdvancedBorderStyle advancedBorderStyle, DataGridViewPaintParts paintParts)
         {
-            if (Enabled)
-            {
-                base.Paint(graphics, clipBounds, cellBounds, rowIndex, elementState, value, formattedValue, errorText, cellStyle, advancedBorderStyle, paintParts);
-                return;
-            }
             using (SolidBrush background = new SolidBrush(cellStyle.BackColor))
             {
                 graphics.FillRectangle(background, cellBounds);
@@ -54,8 +54,9 @@ namespace MsgAuthentication.helper
             PaintBorder(graphics, clipBounds, cellBounds, cellStyle, advancedBorderStyle);
             Rectangle border = BorderWidths(advancedBorderStyle);
             Rectangle buttonArea = new Rectangle(cellBounds.X + border.X + 2, cellBounds.Y + border.Y + 2, cellBounds.Width - border.X - border.Width - 4, cellBounds.Height - border.Y - border.Height - 4);
-            ControlPaint.DrawButton(graphics, buttonArea, ButtonState.Inactive);
-            TextRenderer.DrawText(graphics, formattedValue as string, cellStyle.Font, buttonArea, SystemColors.GrayText);
+            ControlPaint.DrawButton(graphics, buttonArea, Enabled ? ButtonState.Normal : ButtonState.Inactive);
+            string text = Convert.ToString(formattedValue);
+            TextRenderer.DrawText(graphics, text.Length > 0 ? text : Convert.ToString(OwningColumn.DefaultCellStyle.NullValue), cellStyle.Font, buttonArea, Enabled ? SystemColors.ControlText : SystemColors.GrayText);
         }
     }
 }
