@@ -79,20 +79,26 @@ namespace MsgAuthentication.Tests
         }
 
         [Fact]
-        public void CertificateWithItsPasswordIsStoredAndReadBackAsTheStartReadsIt()
+        public void CertificateIsImportedThroughChangeCertWithItsPasswordAndReadBackAsTheStartReadsIt()
         {
+            Store.Prepare();
             var source = Path.Combine(Path.GetTempPath(), "mq-client.pfx");
             File.WriteAllBytes(source, Pfx("secret", DateTime.UtcNow.AddDays(5)));
-            var dialog = new CertImport { CertPath = Store.Root + "/cert", CertBinPath = Store.Root + "/cert/cert.bin", CertTipInfo = "客户端未检测到MQ证书，请导入！" };
-            Assert.Equal(new[] { "请选择证书文件！" }, Click(dialog, "bt_ok_Click"));
-            Priv.Get<TextBox>(dialog, "txt_certFile").Text = source;
-            Priv.Get<TextBox>(dialog, "txt_certPwd").Text = "wrong";
-            Assert.Equal(new[] { "证书无法打开，请检查证书文件及密码！" }, Click(dialog, "bt_ok_Click"));
-            Assert.False(File.Exists(dialog.CertBinPath));
-
-            Priv.Get<TextBox>(dialog, "txt_certPwd").Text = "secret";
-            Assert.Empty(Click(dialog, "bt_ok_Click"));
+            CertImport dialog = null;
+            Ui.Answer(() => Priv.Call(new Fm_Login(), "bt_ChangeCert_Click", null, EventArgs.Empty), onDialog: form =>
+            {
+                dialog = (CertImport)form;
+                Assert.Equal("证书即将过期，请尽快更新！", Priv.Get<Label>(dialog, "lbl_tip").Text);
+                Assert.Equal(new[] { "请选择证书文件！" }, Click(dialog, "bt_ok_Click"));
+                Priv.Get<TextBox>(dialog, "txt_certFile").Text = source;
+                Priv.Get<TextBox>(dialog, "txt_certPwd").Text = "wrong";
+                Assert.Equal(new[] { "证书无法打开，请检查证书文件及密码！" }, Click(dialog, "bt_ok_Click"));
+                Assert.False(File.Exists(dialog.CertBinPath));
+                Priv.Get<TextBox>(dialog, "txt_certPwd").Text = "secret";
+                Assert.Empty(Click(dialog, "bt_ok_Click"));
+            });
             Assert.Equal(DialogResult.OK, dialog.DialogResult);
+            Assert.Equal(Store.Root + "/cert/cert.bin", dialog.CertBinPath.Replace('\\', '/'));
             var info = StreamUtil.DeSerializeInfo<SllCertInfo>(dialog.CertBinPath);
             Assert.Equal("mq-client.pfx", info.CertFileName);
             var cert = new System.Security.Cryptography.X509Certificates.X509Certificate(info.CertFullPath, info.CertPass);

@@ -135,7 +135,7 @@ namespace MsgAuthentication.Tests
             Search("E12345678");
             Assert.False(((DataGridViewDisableButtonCell)Grid.Rows[0].Cells["btPass"]).Enabled);
             ClickPassenger("btPass");
-            Assert.Equal(0, Priv.Get<HashSet<System.Threading.Tasks.Task>>(form, "taskHs").Count);
+            Assert.Empty(Priv.Get<HashSet<System.Threading.Tasks.Task>>(form, "taskHs"));
             ClickPassenger("btCheck");
             ClickPassenger("btPass", dialog =>
             {
