@@ -31,8 +31,9 @@ namespace Repository
         {
             // The path is joined in unchanged and not checked here, so a missing or wrong path
             // only shows up when a method opens a connection; for example dbPath c:/a.s3db gives
-            // Data Source=c:/a.s3db.
-            this.connectionString = @"Data Source=" + dbPath;
+            // Data Source=c:/a.s3db;Foreign Keys=False. Foreign keys stay off, as SQLite leaves
+            // them unless asked, so CreateDB's REFERENCES clauses are not enforced.
+            this.connectionString = @"Data Source=" + dbPath + ";Foreign Keys=False";
         }
 
         /// <summary>

@@ -59,6 +59,15 @@ namespace MsgAuthentication.Tests
             }
             Assert.Equal(1, helper.ExecuteDataTable("select * from Port", null).Rows.Count);
             Assert.Equal(0, ((System.Data.DataTable)helper.ExecuteScalar("select * from Country", null)).Rows.Count);
+            // a passenger of a voyage, into the tables whose REFERENCES clauses SQLite leaves unenforced
+            Func<string, object, SQLiteParameter> p = (name, value) => new SQLiteParameter(name, value);
+            Assert.Equal(1, helper.ExecuteNonQuery("insert into Country(Id, Name) values(@Id, @Name)", new[] { p("@Id", "CN"), p("@Name", "中国") }));
+            Assert.Equal(1, helper.ExecuteNonQuery("insert into CruisePlan(Id, DeptId, ArriveId, CruiseId, DepartureDate, ActiveStatus, ArriveDate, ThroughPortId) values(@Id, @Dept, @Arrive, @Cruise, @From, @Status, @To, @Port)",
+                new[] { p("@Id", "CP1"), p("@Dept", "035"), p("@Arrive", "036"), p("@Cruise", "C1"), p("@From", "2026-12-17"), p("@Status", "underway"), p("@To", "2026-12-21"), p("@Port", "035") }));
+            Assert.Equal(1, helper.ExecuteNonQuery("insert into Passenger(Id, Name, Sex, CertType, CertNumber, CountryId, Status, PassengerType, CruisePlanId) values(@Id, @Name, @Sex, @CertType, @CertNumber, @Country, @Status, @Type, @Plan)",
+                new[] { p("@Id", "P1"), p("@Name", "张三"), p("@Sex", 1), p("@CertType", 111), p("@CertNumber", "310101199001011234"), p("@Country", "CN"), p("@Status", "noboarding"), p("@Type", "1"), p("@Plan", "CP1") }));
+            var passenger = helper.ExecuteDataTable("select p.Name, c.DeptId from Passenger p join CruisePlan c on c.Id = p.CruisePlanId", null);
+            Assert.Equal(new object[] { "张三", "035" }, passenger.Rows[0].ItemArray);
             Assert.ThrowsAny<SQLiteException>(() => SqLiteHelper.CreateDB(file));
             File.Delete(file);
         }
