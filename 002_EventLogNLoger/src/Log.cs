@@ -10,9 +10,10 @@ namespace EventLog.NLoger {
             this.ilog = ilog;
         }
 
+        [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
         public Log() {
-            Type type = System.Reflection.Assembly.GetCallingAssembly().GetType();
-            this.ilog = NLog.LogManager.GetLogger(type.Name);
+            Type type = new System.Diagnostics.StackFrame(1, false).GetMethod().DeclaringType;
+            this.ilog = NLog.LogManager.GetLogger(type.FullName);
         }
 
         public bool IsDebugEnabled {

@@ -326,6 +326,7 @@ namespace MsgAuthentication
                 try
                 {
                     int iRet;
+                    readCardTimer.Stop();
                     iRet = CVRSDK.CVR_CloseComm();
 
                     lb_status.Tag = null;
@@ -870,9 +871,9 @@ namespace MsgAuthentication
                                 MessageBox.Show("请重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         });
+                        SetGvd2BtShow(temprow, tempcell, "正在处理", 2, true);
                         taskBoard.Start();
                         taskHs.Add(taskBoard);
-                        SetGvd2BtShow(temprow, tempcell, "正在处理", 2, true);
                     }
                     else if (column.Name == "btCruiseCancel" && dataGridView2.CurrentCell.Tag == null && (dataGridView2.CurrentCell as DataGridViewDisableButtonCell).Enabled)
                     //点击的【取消发航】按钮
@@ -924,9 +925,9 @@ namespace MsgAuthentication
                                 MessageBox.Show("请重试！", "提示", MessageBoxButtons.OK, MessageBoxIcon.Error);
                             }
                         });
+                        SetGvd2BtShow(temprow, tempcell, "正在处理", 2, true);
                         taskBoard.Start();
                         taskHs.Add(taskBoard);
-                        SetGvd2BtShow(temprow, tempcell, "正在处理", 2, true);
                     }
 
                 }
@@ -1012,7 +1013,7 @@ namespace MsgAuthentication
                 var dcellBt2 = ((DataGridViewDisableButtonCell)currentrow.Cells[1]);
                 dcellBt2.Enabled = !optBool;
                 dcellBt2.Selected = !optBool;
-                currentrow.Tag = null;
+                dcellBt2.Tag = null;
 
 
             }
@@ -1582,10 +1583,10 @@ namespace MsgAuthentication
                                 CruiseDvg2Info();
                             }));
                         });
+                        SetGvd1BtShow(temprow, tempcell, "正在处理", 2, false, false, false, false);
                         taskBoard.Start();
                         taskHs.Add(taskBoard);
                         taskLoadGvgHs.Add(taskBoard);
-                        SetGvd1BtShow(temprow, tempcell, "正在处理", 2, false, false, false, false);
                     }
                     else if (column.Name == "btCancel" && dataGridView1.CurrentCell.Tag == null && (dataGridView1.CurrentCell as DataGridViewDisableButtonCell).Enabled)
                     {
@@ -1652,10 +1653,10 @@ namespace MsgAuthentication
                                 CruiseDvg2Info();
                             }));
                         });
+                        SetGvd1BtShow(temprow, tempcell, "正在处理", 2, false, false, false, false);
                         taskBoard.Start();
                         taskHs.Add(taskBoard);
                         taskLoadGvgHs.Add(taskBoard);
-                        SetGvd1BtShow(temprow, tempcell, "正在处理", 2, false, false, false, false);
                     }
                 }
             }

@@ -84,6 +84,7 @@ namespace MsgAuthentication
                 else
                 {
                     Close();
+                    return;
                 }
 
                 var cerDir = Path.Combine(certPath, "cert.bin");
@@ -213,6 +214,11 @@ namespace MsgAuthentication
                     certImprtForm.Close();
                     certImprtForm = null;
                     txt_name.Focus();
+                }
+                else if (optType == "click")
+                {
+                    //更换证书时取消，仍用当前证书
+                    certImprtForm = null;
                 }
                 else
                 {
@@ -383,7 +389,8 @@ namespace MsgAuthentication
             {
                 Task task = new Task(() =>
                 {
-                    StartLoginOpt(name, pwd);
+                    //登录中的提示框、对话框及窗体的关闭须在界面线程上进行
+                    Invoke(new MethodInvoker(() => StartLoginOpt(name, pwd)));
                 });
                 task.Start();
             }
@@ -479,7 +486,19 @@ namespace MsgAuthentication
                         netResult.error = strRes;
                     }
                     else
-                        netResult = JsonConvert.DeserializeObject<NetworkArgs>(strRes);
+                    {
+                        //应答不是JSON（如HTML或空）时，按状态码及异常信息提示
+                        netResult.status = statusCode.ToString();
+                        netResult.message = webEx.Message;
+                        netResult.error = strRes;
+                        try
+                        {
+                            netResult = JsonConvert.DeserializeObject<NetworkArgs>(strRes) ?? netResult;
+                        }
+                        catch (JsonException)
+                        {
+                        }
+                    }
                     if (statusCode == 302)
                     {
                         netResult.status = "302";
@@ -588,7 +607,7 @@ namespace MsgAuthentication
             HttpWebRequest request = WebRequest.Create(uri) as HttpWebRequest;
             request.Method = "POST";                           //WEB请求模式
             request.ContentType = "application/x-www-form-urlencoded";  //采用表单传递数据
-            string portCur = $"client_id={loginCkClient_id}&client_secret={loginCkClient_secret}&grant_type={loginCkGrant_type}&username={name}&password={RSAUtil.RSAEncrypt_UrlEncode(pwd, GetPublicKey())}&scope={loginCkScope}";
+            string portCur = $"client_id={loginCkClient_id}&client_secret={loginCkClient_secret}&grant_type={loginCkGrant_type}&username={WebUtility.UrlEncode(name)}&password={RSAUtil.RSAEncrypt_UrlEncode(pwd, GetPublicKey())}&scope={loginCkScope}";
             byte[] buf = Encoding.UTF8.GetBytes(portCur);  //默认采用UTF-8 编码方式
             request.ContentLength = buf.Length;
 

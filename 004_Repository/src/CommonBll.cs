@@ -254,7 +254,14 @@ namespace Repository
                         passenger.cruisePlanId = cruisePlan.Id;
                         if (passenger.throughPort != null)
                         {
-                            passenger.throughPortId = passenger.throughPort.port.id;
+                            if (passenger.throughPort.port != null)
+                            {
+                                passenger.throughPortId = passenger.throughPort.port.id;
+                            }
+                            else
+                            {
+                                msg += passenger.name + " ";
+                            }
                             // A through-port status of "awayed" marks the plan "outaway"; any
                             // other value marks it "underway".
                             cruisePlan.ActiveStatus = passenger.throughPort.Status == "awayed" ? "outaway" : "underway";

@@ -18,9 +18,9 @@ namespace Repository
     public partial class CommonDal
     {
         /// <summary>
-        /// 所用数据库链接由配置文件读取
+        /// 所用数据库链接及密码由配置文件读取
         /// </summary>
-        readonly string conStr = "Data Source=" + Path.Combine(Directory.GetDirectoryRoot(System.Windows.Forms.Application.StartupPath), ConfigurationManager.AppSettings["dbPath"]) + ";password=<db-password>";
+        readonly string conStr = "Data Source=" + Path.Combine(Directory.GetDirectoryRoot(System.Windows.Forms.Application.StartupPath), ConfigurationManager.AppSettings["dbPath"]) + ";password=" + ConfigurationManager.AppSettings["dbPassword"];
 
         /// <summary>
         /// 获取数据库表格数据,可以自动判断查询结果,并将查询结果返回
@@ -734,7 +734,7 @@ namespace Repository
         {
             List<Entity.CruisePlan> cruisePlans = new List<Entity.CruisePlan>();
 
-            cruisePlans = GetEntities<Entity.CruisePlan>(@" select cp.* from CruisePlan as cp where date(cp.[ArriveDate], '+1 day', '+0 year') <= date('now', '+0 day', '+0 year','localtime') and cp.SendFlag <> 1 and (select count(p.id) from Passenger p where p.CruisePlanId = cp.Id and p.SendFlag = 1) = 0 ", new SQLiteParameter[] { });
+            cruisePlans = GetEntities<Entity.CruisePlan>(@" select cp.* from CruisePlan as cp where date(cp.[ArriveDate], '+1 day', '+0 year') <= date('now', '+0 day', '+0 year','localtime') and case when cp.SendFlag is null then 0 else cp.SendFlag end <> 1 and (select count(p.id) from Passenger p where p.CruisePlanId = cp.Id and p.SendFlag = 1) = 0 ", new SQLiteParameter[] { });
 
             return cruisePlans;
         }

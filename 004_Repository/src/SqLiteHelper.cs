@@ -183,10 +183,20 @@ namespace Repository
             {
                 cmd.Parameters.AddRange(parameters);
             }
-            cnn.Open();
-            // CloseConnection ties the connection's life to the reader: the caller must close or
-            // dispose the returned reader, which then closes the connection.
-            return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            try
+            {
+                cnn.Open();
+                // CloseConnection ties the connection's life to the reader: the caller must close or
+                // dispose the returned reader, which then closes the connection.
+                return cmd.ExecuteReader(CommandBehavior.CloseConnection);
+            }
+            catch
+            {
+                // no reader was returned, so nothing else will release them
+                cmd.Dispose();
+                cnn.Dispose();
+                throw;
+            }
         }
 
         /// <summary>
@@ -217,11 +227,11 @@ namespace Repository
             }
         }
         /// <summary>
-        /// 返回查询结果集
+        /// 返回查询结果的第一行第一列
         /// </summary>
         /// <param name="sql">SQL语句</param>
         /// <param name="parameters">SQL参数</param>
-        /// <returns>格式为Table的结果集</returns>
+        /// <returns>第一行第一列的值，无结果时为null</returns>
         public object ExecuteScalar(string sql, SQLiteParameter[] parameters)
         {
             using (SQLiteConnection cnn = new SQLiteConnection(this.connectionString))
@@ -238,7 +248,7 @@ namespace Repository
                     SQLiteDataAdapter result = new SQLiteDataAdapter(cmd);
                     DataTable dt = new DataTable();
                     result.Fill(dt);
-                    return dt;
+                    return dt.Rows.Count > 0 ? dt.Rows[0][0] : null;
                 }
             }
         }

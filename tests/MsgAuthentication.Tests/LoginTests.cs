@@ -52,7 +52,16 @@ namespace MsgAuthentication.Tests
             // at sign-in the licence service refuses as well, and sign-in stops there
             NetworkArgs network = null;
             Assert.False(NetOpt.VerifyKey(ref network, new KeyInfo { Key = "ABCD-1234", port = new Port { id = Store.Port } }));
-            var texts = Ui.Answer(() => new Fm_Login().StartLoginOpt("admin", "Admin12345"));
+            var signIn = new Fm_Login();
+            Assert.NotEqual(IntPtr.Zero, signIn.Handle);
+            Priv.Get<TextBox>(signIn, "txt_name").Text = "admin";
+            Priv.Get<TextBox>(signIn, "txt_pwd").Text = "Admin12345";
+            var button = Priv.Get<Button>(signIn, "bt_login");
+            var texts = Ui.Answer(() =>
+            {
+                Priv.Call(signIn, "bt_login_Click", null, EventArgs.Empty);
+                Assert.True(Ui.Until(() => button.Enabled));
+            });
             Assert.StartsWith("退出操作", texts.Single());
         }
 
@@ -118,6 +127,8 @@ namespace MsgAuthentication.Tests
 
             var token = (NetworkArgs)Priv.Call(typeof(Fm_Login), "GetToken", "admin", "Admin12345");
             Assert.Equal("bearer", token.token_type);
+            // the service's 1024-bit key served that request alone: the default key (2048 bits) stays
+            Assert.Equal(256, Convert.FromBase64String(RSAUtil.RSAEncrypt("Admin12345")).Length);
             login.ports = (List<Port>)Priv.Call(login, "GetPortList", token, "admin", "Admin12345");
             Assert.Equal(Store.Port, login.ports.Single().id);
             Assert.True(FormValidate.IsStrongPasseord("Admin12345"));

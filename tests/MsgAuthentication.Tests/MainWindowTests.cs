@@ -77,7 +77,14 @@ namespace MsgAuthentication.Tests
         {
             var voyage = Store.Voyage("CP-LOAD");
             Store.Create(Store.Passenger("P-LOAD-1", "李雷", "LOAD0001", voyage), Store.Passenger("P-LOAD-2", "韩梅梅", "LOAD0002", voyage, status: "board"));
+            // an arrived voyage whose SendFlag is empty: the load removes it, its passenger and its photos
+            var over = Store.Voyage("CP-LOAD-OVER");
+            over.ArriveDate = DateTime.Today.AddDays(-2);
+            Store.Create(Store.Passenger("P-LOAD-OVER", "过期", "LOAD0009", over));
+            new SqLiteHelper(Store.DbFile + ";password=<db-password>").ExecuteNonQuery("update CruisePlan set SendFlag = null where Id = @Id", new[] { new System.Data.SQLite.SQLiteParameter("@Id", "CP-LOAD-OVER") });
+            var photos = Directory.CreateDirectory(Path.Combine(FM_MsgChecked.picFileDir, "CP-LOAD-OVER")).FullName;
             form.Show();
+            Assert.True(Ui.Until(() => Store.Read("P-LOAD-OVER") == null && !Directory.Exists(photos)));
             Assert.Equal(new[] { "Virtual Camera" }, form.DeviceList);
             Assert.Equal("1", Control<Label>("lb_status").Tag);
             var summary = Control<DataGridView>("dataGridView3").Rows.Cast<DataGridViewRow>().Single(r => (string)r.Cells["CruiseId"].Value == "CP-LOAD");

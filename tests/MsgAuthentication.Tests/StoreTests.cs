@@ -41,7 +41,7 @@ namespace MsgAuthentication.Tests
             new Log().Error("测试错误 " + mark);
             NLog.LogManager.Flush();
             var file = Path.Combine(AppDomain.CurrentDomain.BaseDirectory, "logs", "errorlogfile.txt");
-            Assert.Contains(File.ReadAllLines(file), line => line.Contains("ERROR") && line.Contains(mark));
+            Assert.Contains(File.ReadAllLines(file), line => line.Contains("ERROR MsgAuthentication.Tests.StoreTests 测试错误 " + mark));
         }
 
         [Fact]
@@ -58,7 +58,7 @@ namespace MsgAuthentication.Tests
                 Assert.Equal("吴淞口", reader.GetString(0));
             }
             Assert.Equal(1, helper.ExecuteDataTable("select * from Port", null).Rows.Count);
-            Assert.Equal(0, ((System.Data.DataTable)helper.ExecuteScalar("select * from Country", null)).Rows.Count);
+            Assert.Equal(0L, helper.ExecuteScalar("select count(*) from Country", null));
             // a passenger of a voyage, into the tables whose REFERENCES clauses SQLite leaves unenforced
             Func<string, object, SQLiteParameter> p = (name, value) => new SQLiteParameter(name, value);
             Assert.Equal(1, helper.ExecuteNonQuery("insert into Country(Id, Name) values(@Id, @Name)", new[] { p("@Id", "CN"), p("@Name", "中国") }));

@@ -86,7 +86,7 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                System.IO.FileStream file = new System.IO.FileStream(fileName, System.IO.FileMode.Open);
+                System.IO.FileStream file = new System.IO.FileStream(fileName, System.IO.FileMode.Open, System.IO.FileAccess.Read);
                 System.Security.Cryptography.MD5 md5 = new System.Security.Cryptography.MD5CryptoServiceProvider();
                 byte[] retVal = md5.ComputeHash(file);
                 file.Close();

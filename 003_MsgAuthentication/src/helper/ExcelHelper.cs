@@ -141,6 +141,9 @@ namespace MsgAuthentication.helper
                 }
                 for (int i = (sheet.FirstRowNum + 2); i <= sheet.LastRowNum; i++)
                 {
+                    //空行没有行对象，跳过
+                    if (sheet.GetRow(i) == null)
+                        continue;
                     Passenger pitem = new Passenger();
                     string cellStr = string.Empty;
                     string md5Val = string.Empty;

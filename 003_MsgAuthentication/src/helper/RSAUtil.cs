@@ -137,7 +137,7 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
+                string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
 
                 RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
                 rsa.FromXmlString(xmlPublicKey);
@@ -164,7 +164,7 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
+                string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
 
                 RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
                 rsa.FromXmlString(xmlPublicKey);
@@ -191,7 +191,7 @@ namespace MsgAuthentication.helper
             {
                 RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
                 rsa.FromXmlString(xmlPublicKey);
-                byte[] result = System.Text.Encoding.Default.GetBytes(encryptString);
+                byte[] result = System.Text.Encoding.UTF8.GetBytes(encryptString);
                 byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
 
                 string resultString = Convert.ToBase64String(encryptedResult);

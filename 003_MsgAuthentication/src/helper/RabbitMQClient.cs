@@ -42,7 +42,7 @@ namespace RabbitMQClient
             {
                 channel.ConfirmSelect();
             }
-            return new RabbitQueue(channel, queueName, confirm);
+            return new RabbitQueue(connection, channel, queueName, confirm);
         }
     }
 
@@ -51,12 +51,14 @@ namespace RabbitMQClient
     /// </summary>
     public class RabbitQueue
     {
+        private readonly IConnection connection;
         private readonly IModel channel;
         private readonly string queueName;
         private readonly bool confirm;
 
-        internal RabbitQueue(IModel channel, string queueName, bool confirm)
+        internal RabbitQueue(IConnection connection, IModel channel, string queueName, bool confirm)
         {
+            this.connection = connection;
             this.channel = channel;
             this.queueName = queueName;
             this.confirm = confirm;
@@ -96,6 +98,14 @@ namespace RabbitMQClient
             {
                 channel.WaitForConfirmsOrDie();
             }
+        }
+
+        /// <summary>
+        /// 关闭队列所在的连接（连同其上的通道）
+        /// </summary>
+        public void Close()
+        {
+            connection.Close();
         }
     }
 }

@@ -161,7 +161,7 @@ namespace MsgAuthentication.helper
                         pass.name = p.name;
                         pass.nation = p.nation;
                         pass.passengerType = p.passengerType.passengerCode;
-                        pass.samid = p.id;
+                        pass.samid = p.samid;
                         pass.sex = p.sex;
                         pass.status = p.status;
                         pass.team = p.team;
@@ -263,7 +263,15 @@ namespace MsgAuthentication.helper
             //序列化后的Json转换成Byte数组
             byte[] bytes = Encoding.UTF8.GetBytes(JsonSerialization.Serializer<BaseMessage_O>(baseM));
 
-            pushQueue.Push(bytes, true);
+            try
+            {
+                pushQueue.Push(bytes, true);
+            }
+            finally
+            {
+                //每次发送都新建了连接，发送后关闭
+                pushQueue.Close();
+            }
 
             if (baseM.type == "passenger")
             {

@@ -71,7 +71,7 @@ namespace MsgAuthentication.helper
             using (MemoryStream ms = new MemoryStream())
             {
                 bf.Serialize(ms, bmp);
-                _bytes = ms.GetBuffer();                       //把文件流读入字节数组中
+                _bytes = ms.ToArray();                         //把文件流读入字节数组中
             }
             return _bytes;
         }
@@ -152,10 +152,9 @@ namespace MsgAuthentication.helper
         public static Image BytesToImage(byte[] buffer)
         {
             Image image = null;
-            using (MemoryStream ms = new MemoryStream(buffer, true))
-            {
-                image = Image.FromStream(ms);
-            }
+            //图片存续期间GDI+仍需读取该流，故不关闭
+            MemoryStream ms = new MemoryStream(buffer, true);
+            image = Image.FromStream(ms);
             return image;
         }
 
@@ -165,6 +164,7 @@ namespace MsgAuthentication.helper
 
             Image image = BytesToImage(buffer);
             ImageFormat format = image.RawFormat;
+            image.Dispose();
             if (format.Equals(ImageFormat.Jpeg))
             {
                 generatedFileName += ".jpeg";
@@ -183,7 +183,7 @@ namespace MsgAuthentication.helper
             }
             else if (format.Equals(ImageFormat.Icon))
             {
-                generatedFileName += ".icon";
+                generatedFileName += ".ico";
             }
             FileInfo fileInfo = new FileInfo(generatedFileName);
 
@@ -205,9 +205,11 @@ namespace MsgAuthentication.helper
                 BinaryFormatter bf = new BinaryFormatter();
                 bf.Binder = new BitmapBinder();
                 byte[] bytes = Convert.FromBase64String(strBase64);
-                MemoryStream stm = new MemoryStream(bytes);
-                Bitmap img = (Bitmap)bf.Deserialize(stm);
-                img.Save(filename + ".bmp", ImageFormat.Bmp);
+                using (MemoryStream stm = new MemoryStream(bytes))
+                using (Bitmap img = (Bitmap)bf.Deserialize(stm))
+                {
+                    img.Save(filename + ".bmp", ImageFormat.Bmp);
+                }
             }
             catch (Exception ex)
             {
@@ -239,8 +241,10 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                Bitmap bmp = GetBs64Bitmap(inputStr);
-                bmp.Save(txtFileName, ImageFormat.Bmp);
+                using (Bitmap bmp = GetBs64Bitmap(inputStr))
+                {
+                    bmp.Save(txtFileName, ImageFormat.Bmp);
+                }
             }
             catch (Exception ex)
             {
@@ -256,8 +260,8 @@ namespace MsgAuthentication.helper
         {
             byte[] arr = Convert.FromBase64String(inputStr);
             MemoryStream ms = new MemoryStream(arr);
+            //位图存续期间GDI+仍需读取该流，故不关闭
             Bitmap bmp = new Bitmap(ms);
-            ms.Close();
             return bmp;
         }
 
