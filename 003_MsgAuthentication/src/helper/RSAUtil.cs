@@ -26,15 +26,17 @@ namespace MsgAuthentication.helper
             try
             {
                 //实例化Rsa对象
-                RSACryptoServiceProvider RSACSP = new RSACryptoServiceProvider();
-                //导入公钥   
-                RSACSP.FromXmlString(xmlPublicKey);
+                using (RSACryptoServiceProvider RSACSP = new RSACryptoServiceProvider())
+                {
+                    //导入公钥   
+                    RSACSP.FromXmlString(xmlPublicKey);
 
-                //加密
-                byte[] str_Encrypt = RSACSP.Encrypt(PlainText, false);  //参数false 使用 PKCS#1 v1.5 padding，参数true 使用OAEP padding (只用于 >= XP)
-                string str_EncryptText = Convert.ToBase64String(str_Encrypt);
+                    //加密
+                    byte[] str_Encrypt = RSACSP.Encrypt(PlainText, false);  //参数false 使用 PKCS#1 v1.5 padding，参数true 使用OAEP padding (只用于 >= XP)
+                    string str_EncryptText = Convert.ToBase64String(str_Encrypt);
 
-                return str_EncryptText;
+                    return str_EncryptText;
+                }
             }
             catch (CryptographicException cryptEx)
             {
@@ -59,19 +61,21 @@ namespace MsgAuthentication.helper
             try
             {
                 //实例化Rsa对象并生成密钥
-                RSACryptoServiceProvider RSACSP = new RSACryptoServiceProvider();
+                using (RSACryptoServiceProvider RSACSP = new RSACryptoServiceProvider())
+                {
 
-                //导出公钥私钥
-                str_Public_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(false)); //参数为false导出化公钥
-                str_Private_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(true)); //参数为true导出化私钥
+                    //导出公钥私钥
+                    str_Public_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(false)); //参数为false导出化公钥
+                    str_Private_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(true)); //参数为true导出化私钥
 
-                //加密
-                byte[] str_Encrypt = RSACSP.Encrypt(PlainText, false); //参数false 使用 PKCS#1 v1.5 padding，参数true 使用OAEP padding (只用于 >= XP)
-                str_Public_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(false));
-                str_Private_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(true));
-                string str_EncryptText = Convert.ToBase64String(str_Encrypt);
+                    //加密
+                    byte[] str_Encrypt = RSACSP.Encrypt(PlainText, false); //参数false 使用 PKCS#1 v1.5 padding，参数true 使用OAEP padding (只用于 >= XP)
+                    str_Public_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(false));
+                    str_Private_Key = Convert.ToBase64String(RSACSP.ExportCspBlob(true));
+                    string str_EncryptText = Convert.ToBase64String(str_Encrypt);
 
-                return str_EncryptText;
+                    return str_EncryptText;
+                }
             }
             catch (CryptographicException cryptEx)
             {
@@ -92,15 +96,17 @@ namespace MsgAuthentication.helper
             try
             {
                 //实例化Rsa对象
-                RSACryptoServiceProvider RSACSP = new RSACryptoServiceProvider();
-                byte[] PrivateKeyInfo = Convert.FromBase64String(str_Private_Key);
-                RSACSP.ImportCspBlob(PrivateKeyInfo);
+                using (RSACryptoServiceProvider RSACSP = new RSACryptoServiceProvider())
+                {
+                    byte[] PrivateKeyInfo = Convert.FromBase64String(str_Private_Key);
+                    RSACSP.ImportCspBlob(PrivateKeyInfo);
 
-                byte[] PlainText = RSACSP.Decrypt(str_Decrypt, false); //参数false 使用 PKCS#1 v1.5 padding，参数true 使用OAEP padding (只用于 >= XP)
-                UnicodeEncoding ByteConverter = new UnicodeEncoding();
-                string str_Decrypt_Text = ByteConverter.GetString(PlainText);
+                    byte[] PlainText = RSACSP.Decrypt(str_Decrypt, false); //参数false 使用 PKCS#1 v1.5 padding，参数true 使用OAEP padding (只用于 >= XP)
+                    UnicodeEncoding ByteConverter = new UnicodeEncoding();
+                    string str_Decrypt_Text = ByteConverter.GetString(PlainText);
 
-                return str_Decrypt_Text;
+                    return str_Decrypt_Text;
+                }
             }
             catch (CryptographicException cryptEx)
             {
@@ -117,9 +123,11 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                xmlKeys = rsa.ToXmlString(true);
-                xmlPublicKey = rsa.ToXmlString(false);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    xmlKeys = rsa.ToXmlString(true);
+                    xmlPublicKey = rsa.ToXmlString(false);
+                }
             }
             catch (Exception ex)
             {
@@ -139,13 +147,15 @@ namespace MsgAuthentication.helper
             {
                 string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
 
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(xmlPublicKey);
-                byte[] result = System.Text.Encoding.Default.GetBytes(encryptString);
-                byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(xmlPublicKey);
+                    byte[] result = System.Text.Encoding.Default.GetBytes(encryptString);
+                    byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
 
-                string resultString = Convert.ToBase64String(encryptedResult);
-                return resultString;
+                    string resultString = Convert.ToBase64String(encryptedResult);
+                    return resultString;
+                }
             }
             catch (Exception ex)
             {
@@ -166,13 +176,15 @@ namespace MsgAuthentication.helper
             {
                 string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
 
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(xmlPublicKey);
-                byte[] result = System.Text.Encoding.Default.GetBytes(encryptString);
-                byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(xmlPublicKey);
+                    byte[] result = System.Text.Encoding.Default.GetBytes(encryptString);
+                    byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
 
-                string resultString = Convert.ToBase64String(encryptedResult);
-                return System.Net.WebUtility.UrlEncode(resultString);
+                    string resultString = Convert.ToBase64String(encryptedResult);
+                    return System.Net.WebUtility.UrlEncode(resultString);
+                }
             }
             catch (Exception ex)
             {
@@ -189,13 +201,15 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(xmlPublicKey);
-                byte[] result = System.Text.Encoding.UTF8.GetBytes(encryptString);
-                byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(xmlPublicKey);
+                    byte[] result = System.Text.Encoding.UTF8.GetBytes(encryptString);
+                    byte[] encryptedResult = rsa.Encrypt(result, false);//false使用 PKCS#1 v1.5 padding
 
-                string resultString = Convert.ToBase64String(encryptedResult);
-                return resultString;
+                    string resultString = Convert.ToBase64String(encryptedResult);
+                    return resultString;
+                }
             }
             catch (Exception ex)
             {
@@ -213,13 +227,15 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(xmlPublicKey);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(xmlPublicKey);
 
-                byte[] result = rsa.Encrypt(EncryptString, false);
+                    byte[] result = rsa.Encrypt(EncryptString, false);
 
-                string resultString = Convert.ToBase64String(result);
-                return resultString;
+                    string resultString = Convert.ToBase64String(result);
+                    return resultString;
+                }
             }
             catch (Exception ex)
             {
@@ -236,14 +252,16 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(xmlPrivateKey);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(xmlPrivateKey);
 
-                byte[] result = Convert.FromBase64String(decryptString);
-                byte[] decryptedResult = rsa.Decrypt(result, false);//false使用 PKCS#1 v1.5 padding
+                    byte[] result = Convert.FromBase64String(decryptString);
+                    byte[] decryptedResult = rsa.Decrypt(result, false);//false使用 PKCS#1 v1.5 padding
 
-                string resultString = System.Text.Encoding.UTF8.GetString(decryptedResult);
-                return resultString;
+                    string resultString = System.Text.Encoding.UTF8.GetString(decryptedResult);
+                    return resultString;
+                }
             }
             catch (Exception ex)
             {
@@ -261,14 +279,16 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
 
-                rsa.FromXmlString(xmlPrivateKey);
+                    rsa.FromXmlString(xmlPrivateKey);
 
-                byte[] result = rsa.Decrypt(DecryptString, false);
+                    byte[] result = rsa.Decrypt(DecryptString, false);
 
-                string resultString = new UnicodeEncoding().GetString(result);
-                return resultString;
+                    string resultString = new UnicodeEncoding().GetString(result);
+                    return resultString;
+                }
             }
             catch (Exception ex)
             {
@@ -376,16 +396,18 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
 
-                rsa.FromXmlString(strKeyPrivate);
+                    rsa.FromXmlString(strKeyPrivate);
 
-                RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
-                RSAFormatter.SetHashAlgorithm("MD5");
+                    RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
+                    RSAFormatter.SetHashAlgorithm("MD5");
 
-                //执行签名
-                EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature);
-                return true;
+                    //执行签名
+                    EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature);
+                    return true;
+                }
             }
             catch (Exception ex)
             {
@@ -404,16 +426,18 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPrivate);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(strKeyPrivate);
 
-                RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
-                RSAFormatter.SetHashAlgorithm("MD5");
+                    RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
+                    RSAFormatter.SetHashAlgorithm("MD5");
 
-                //执行签名
-                byte[] EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature);
-                strEncryptedSignatureData = Convert.ToBase64String(EncryptedSignatureData);
-                return true;
+                    //执行签名
+                    byte[] EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature);
+                    strEncryptedSignatureData = Convert.ToBase64String(EncryptedSignatureData);
+                    return true;
+                }
             }
             catch (Exception ex)
             {
@@ -433,15 +457,17 @@ namespace MsgAuthentication.helper
             try
             {
                 byte[] HashbyteSignature = Convert.FromBase64String(strHashbyteSignature);
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPrivate);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(strKeyPrivate);
 
-                RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
-                RSAFormatter.SetHashAlgorithm("MD5");
+                    RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
+                    RSAFormatter.SetHashAlgorithm("MD5");
 
-                //执行签名
-                EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature);
-                return true;
+                    //执行签名
+                    EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature);
+                    return true;
+                }
             }
             catch (Exception ex)
             {
@@ -461,16 +487,18 @@ namespace MsgAuthentication.helper
             try
             {
                 byte[] HashbyteSignature = Convert.FromBase64String(strHashbyteSignature);
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPrivate);
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
+                {
+                    rsa.FromXmlString(strKeyPrivate);
 
-                RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
-                RSAFormatter.SetHashAlgorithm("MD5");
+                    RSAPKCS1SignatureFormatter RSAFormatter = new RSAPKCS1SignatureFormatter(rsa);
+                    RSAFormatter.SetHashAlgorithm("MD5");
 
-                //执行签名
-                byte[] EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature); ;
-                strEncryptedSignatureData = Convert.ToBase64String(EncryptedSignatureData);
-                return true;
+                    //执行签名
+                    byte[] EncryptedSignatureData = RSAFormatter.CreateSignature(HashbyteSignature); ;
+                    strEncryptedSignatureData = Convert.ToBase64String(EncryptedSignatureData);
+                    return true;
+                }
             }
             catch (Exception ex)
             {
@@ -489,20 +517,22 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPublic);
-
-                RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
-                RSADeformatter.SetHashAlgorithm("MD5");
-
-                //验证签名
-                if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                 {
-                    return true;
-                }
-                else
-                {
-                    return false;
+                    rsa.FromXmlString(strKeyPublic);
+
+                    RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
+                    RSADeformatter.SetHashAlgorithm("MD5");
+
+                    //验证签名
+                    if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception ex)
@@ -523,20 +553,22 @@ namespace MsgAuthentication.helper
             try
             {
                 byte[] HashbyteDeformatter = Convert.FromBase64String(strHashbyteDeformatter);
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPublic);
-
-                RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
-                RSADeformatter.SetHashAlgorithm("MD5");
-
-                //验证签名
-                if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                 {
-                    return true;
-                }
-                else
-                {
-                    return false;
+                    rsa.FromXmlString(strKeyPublic);
+
+                    RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
+                    RSADeformatter.SetHashAlgorithm("MD5");
+
+                    //验证签名
+                    if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception ex)
@@ -556,21 +588,23 @@ namespace MsgAuthentication.helper
         {
             try
             {
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPublic);
-                RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
-                RSADeformatter.SetHashAlgorithm("MD5");
-
-                byte[] DeformatterData = Convert.FromBase64String(strDeformatterData);
-
-                //验证签名
-                if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                 {
-                    return true;
-                }
-                else
-                {
-                    return false;
+                    rsa.FromXmlString(strKeyPublic);
+                    RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
+                    RSADeformatter.SetHashAlgorithm("MD5");
+
+                    byte[] DeformatterData = Convert.FromBase64String(strDeformatterData);
+
+                    //验证签名
+                    if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception ex)
@@ -591,21 +625,23 @@ namespace MsgAuthentication.helper
             try
             {
                 byte[] HashbyteDeformatter = Convert.FromBase64String(strHashbyteDeformatter);
-                RSACryptoServiceProvider rsa = new RSACryptoServiceProvider();
-                rsa.FromXmlString(strKeyPublic);
-                RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
-                RSADeformatter.SetHashAlgorithm("MD5");
-
-                byte[] DeformatterData = Convert.FromBase64String(strDeformatterData);
-
-                //验证签名
-                if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                 {
-                    return true;
-                }
-                else
-                {
-                    return false;
+                    rsa.FromXmlString(strKeyPublic);
+                    RSAPKCS1SignatureDeformatter RSADeformatter = new RSAPKCS1SignatureDeformatter(rsa);
+                    RSADeformatter.SetHashAlgorithm("MD5");
+
+                    byte[] DeformatterData = Convert.FromBase64String(strDeformatterData);
+
+                    //验证签名
+                    if (RSADeformatter.VerifySignature(HashbyteDeformatter, DeformatterData))
+                    {
+                        return true;
+                    }
+                    else
+                    {
+                        return false;
+                    }
                 }
             }
             catch (Exception ex)
