@@ -100,8 +100,7 @@ namespace Entity
             CardType.Add(new CardTypeInfo() { Id = 0, CardTypeDesc = "---请选择---" });
             foreach(int type in System.Enum.GetValues(typeof(CertType))){ 
                 string name = System.Enum.GetName(typeof(CertType), type);
-                int value = type;
-                CardType.Add(new CardTypeInfo() { Id = value, CardTypeDesc = name });
+                CardType.Add(new CardTypeInfo() { Id = type, CardTypeDesc = name });
             }
             return CardType;
         }

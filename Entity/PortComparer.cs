@@ -12,7 +12,7 @@ namespace Entity
             if (x == null) return y == null;
             if (y == null) return false;
 
-            return (x.id == y.id && x.name == y.name)? true : false;
+            return x.id == y.id && x.name == y.name;
         }
 
         public int GetHashCode(Port obj)

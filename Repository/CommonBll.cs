@@ -519,11 +519,10 @@ namespace Repository
         public BaseMessage OptCancelSendMsg(PassengerArgs psgArgs, CardInfo cardinfo)
         {
             var returnVal = new BaseMessage();
-            var passenger = new Passenger();
 
             if (psgArgs.sendFlag == 2)
             {
-                passenger = UpdatePassenger(psgArgs, cardinfo, PassengerStatus.noboarding.ToString());
+                var passenger = UpdatePassenger(psgArgs, cardinfo, PassengerStatus.noboarding.ToString());
                 returnVal.eventType = "update";
                 returnVal.msgId = Guid.NewGuid();
                 returnVal.type = "passenger";
@@ -551,10 +550,9 @@ namespace Repository
         public BaseMessage OptSendMsg(PassengerArgs psgArgs, CardInfo cardinfo, byte[] sceneImgBytes, byte[] cardImgBytes)
         {
             var returnVal = new BaseMessage();
-            var passenger = new Passenger();
             if (psgArgs.sendFlag == 2)
             {
-                passenger = UpdatePassenger(psgArgs, cardinfo, PassengerStatus.board.ToString());
+                var passenger = UpdatePassenger(psgArgs, cardinfo, PassengerStatus.board.ToString());
                 // The card image is attached only for the "身份证" certificate type and only when
                 // bytes were given.
                 if (psgArgs.certType == "身份证" && cardImgBytes != null)
@@ -585,9 +583,7 @@ namespace Repository
         /// </summary>
         public void DeleteOuttimeData(string picFileDir)
         {
-            List<CruisePlan> cruisePlanList = new List<CruisePlan>();
-
-            cruisePlanList = CommonDal.GetOutData();
+            List<CruisePlan> cruisePlanList = CommonDal.GetOutData();
 
             //删除过期数据
             CommonDal.DeleteOutData();
@@ -670,7 +666,7 @@ namespace Repository
             // write card fields or the certificate image.
             if (psgArgs.certType == CertType.身份证.ToString())
             {
-                sqlstr = string.Format(@" ;update Passenger set Status=@Status,Nation=@Nation,BirthDate=@BirthDate,Address=@Address,IssuesOrganization=@IssuesOrganization,ValidityFrom=@ValidityFrom,ValidityTo=@ValidityTo,Samid=@Samid,SendFlag=@SendFlag,SceneImgUrl=@SceneImgUrl,CertImgUrl=@CertImgUrl,CheckInId=@CheckInId,CheckInTime=@CheckInTime,remark=@remark  where Id =@Id and ThroughPortId=@ThroughPortId  and CruisePlanId=@CruisePlanId ");
+                sqlstr = @" ;update Passenger set Status=@Status,Nation=@Nation,BirthDate=@BirthDate,Address=@Address,IssuesOrganization=@IssuesOrganization,ValidityFrom=@ValidityFrom,ValidityTo=@ValidityTo,Samid=@Samid,SendFlag=@SendFlag,SceneImgUrl=@SceneImgUrl,CertImgUrl=@CertImgUrl,CheckInId=@CheckInId,CheckInTime=@CheckInTime,remark=@remark  where Id =@Id and ThroughPortId=@ThroughPortId  and CruisePlanId=@CruisePlanId ";
 
                 return new SQLiteParameter[]
                  {
@@ -856,11 +852,7 @@ and date([ArriveDate],'+0 day','+0 year')>= date('now', '+0 day', '+0 year','loc
         /// </summary>
         public void UpdatePsgStatus(List<Passenger> psglist)
         {
-            var updateFootStr = string.Empty;
-
-            updateFootStr = GetUpdatePsgStatusSql(psglist);
-
-            CommonDal.UpdateEntityInfo(updateFootStr, new SQLiteParameter[0]);
+            CommonDal.UpdateEntityInfo(GetUpdatePsgStatusSql(psglist), new SQLiteParameter[0]);
         }
 
         /// <summary>
@@ -869,17 +861,13 @@ and date([ArriveDate],'+0 day','+0 year')>= date('now', '+0 day', '+0 year','loc
         /// </summary>
         private static string GetUpdatePsgStatusSql(List<Passenger> psglist)
         {
-            string updateFootStr;
-
             StringBuilder sb = new StringBuilder();
             foreach (var psgItem in psglist)
             {
                 sb.AppendFormat(@"; update Passenger set SendFlag=2 where ThroughPortId='{0}'  and CruisePlanId='{1}' ;", EscapeSqlValue(psgItem.throughPortId), EscapeSqlValue(psgItem.cruisePlanId));
             }
 
-            updateFootStr = sb.ToString();
-
-            return updateFootStr;
+            return sb.ToString();
         }
 
         /// <summary>

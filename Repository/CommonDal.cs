@@ -210,13 +210,11 @@ namespace Repository
         public List<T> GetListInfo<T>(DataTable dt, Type tType)
         {
             List<T> list = new List<T>();
-            Type tp = tType;
-            object obj = Activator.CreateInstance(tp);
             //获得此模型的公共属性  
-            PropertyInfo[] propertys = obj.GetType().GetProperties();
+            PropertyInfo[] propertys = tType.GetProperties();
             foreach (DataRow dr in dt.Rows)
             {
-                object jschema = Activator.CreateInstance(tp);
+                object entity = Activator.CreateInstance(tType);
 
                 foreach (DataColumn dc in dt.Columns)
                 {
@@ -227,19 +225,19 @@ namespace Repository
                         {
                             if (pi.PropertyType == typeof(DateTime) && dc.DataType != typeof(DateTime))
                             {
-                                var obser = dr[dc.ColumnName] == DBNull.Value ? null : dr[dc.ColumnName];
-                                DateTime dTime = new DateTime();
-                                DateTime.TryParse(Convert.ToString(obser), out dTime);
-                                pi.SetValue(jschema, dTime, null);
+                                var value = dr[dc.ColumnName] == DBNull.Value ? null : dr[dc.ColumnName];
+                                DateTime dTime;
+                                DateTime.TryParse(Convert.ToString(value), out dTime);
+                                pi.SetValue(entity, dTime, null);
                             }
                             else
-                                pi.SetValue(jschema, dr[dc.ColumnName] == DBNull.Value ? null : dr[dc.ColumnName], null);
+                                pi.SetValue(entity, dr[dc.ColumnName] == DBNull.Value ? null : dr[dc.ColumnName], null);
                         }
                         else
                             continue;
                     }
                 }
-                list.Add((T)jschema);
+                list.Add((T)entity);
             }
             return list;
         }
@@ -588,7 +586,6 @@ namespace Repository
         public bool IsBoardPsg(string sqlStr)
         {
             Object obj = string.Empty;
-            bool resBool = true;
 
             using (SQLiteConnection conObj = new SQLiteConnection(conStr))
             {
@@ -609,11 +606,7 @@ namespace Repository
                     }
                 }
             }
-            if (obj == null)
-            {
-                resBool = false;
-            }
-            return resBool;
+            return obj != null;
         }
 
         /// <summary>
@@ -643,7 +636,7 @@ namespace Repository
         /// <returns></returns>
         public int InsertPort(Entity.Port port)
         {
-            int result = 1;
+            int result;
             if (!ExistPort(port.id))
                 result = InsertPortOpt(port);
             else
@@ -720,11 +713,11 @@ namespace Repository
         public void DeleteOutData()
         {
 
-            StringBuilder sqlStrBulder = new StringBuilder();
+            StringBuilder sqlStrBuilder = new StringBuilder();
 
-            sqlStrBulder.Append(@";delete from  CruisePlan where date([ArriveDate],'+1 day','+0 year')<= date('now', '+0 day', '+0 year','localtime') and case when SendFlag is null then 0 else SendFlag end<>1 and(select count(p.id) from Passenger p where p.CruisePlanId = CruisePlan.Id and p.SendFlag = 1) = 0");
-            sqlStrBulder.Append(";delete from Passenger where   case when SendFlag is null then 0 else SendFlag end <> 1 and(select count(p.id) from CruisePlan p where Passenger.CruisePlanId = p.Id ) = 0;");
-            DeleteData(sqlStrBulder.ToString(), "删除过期数据失败:");
+            sqlStrBuilder.Append(@";delete from  CruisePlan where date([ArriveDate],'+1 day','+0 year')<= date('now', '+0 day', '+0 year','localtime') and case when SendFlag is null then 0 else SendFlag end<>1 and(select count(p.id) from Passenger p where p.CruisePlanId = CruisePlan.Id and p.SendFlag = 1) = 0");
+            sqlStrBuilder.Append(";delete from Passenger where   case when SendFlag is null then 0 else SendFlag end <> 1 and(select count(p.id) from CruisePlan p where Passenger.CruisePlanId = p.Id ) = 0;");
+            DeleteData(sqlStrBuilder.ToString(), "删除过期数据失败:");
         }
 
         /// <summary>
@@ -732,11 +725,7 @@ namespace Repository
         /// </summary>
         public List<Entity.CruisePlan> GetOutData()
         {
-            List<Entity.CruisePlan> cruisePlans = new List<Entity.CruisePlan>();
-
-            cruisePlans = GetEntities<Entity.CruisePlan>(@" select cp.* from CruisePlan as cp where date(cp.[ArriveDate], '+1 day', '+0 year') <= date('now', '+0 day', '+0 year','localtime') and case when cp.SendFlag is null then 0 else cp.SendFlag end <> 1 and (select count(p.id) from Passenger p where p.CruisePlanId = cp.Id and p.SendFlag = 1) = 0 ", new SQLiteParameter[] { });
-
-            return cruisePlans;
+            return GetEntities<Entity.CruisePlan>(@" select cp.* from CruisePlan as cp where date(cp.[ArriveDate], '+1 day', '+0 year') <= date('now', '+0 day', '+0 year','localtime') and case when cp.SendFlag is null then 0 else cp.SendFlag end <> 1 and (select count(p.id) from Passenger p where p.CruisePlanId = cp.Id and p.SendFlag = 1) = 0 ", new SQLiteParameter[] { });
         }
 
         /// <summary>
@@ -779,9 +768,7 @@ namespace Repository
 
             GetUpCruisesByPsg(cruisePlans, sqlPassenger);
 
-            string sqlStr = sqlPassenger.ToString();
-
-            return sqlStr;
+            return sqlPassenger.ToString();
         }
 
         /// <summary>
@@ -841,9 +828,7 @@ namespace Repository
                 sqlPassenger.AppendFormat(@";delete from CruisePlan where Id='{0}' and ThroughPortId='{1}' and 0 = (select count(id) from passenger where ThroughPortId = '{1}' and CruisePlanId = '{0}')", Sql(item.Id), Sql(item.ThroughPortId));
             }
 
-            string sqlStr = sqlPassenger.ToString();
-
-            return sqlStr;
+            return sqlPassenger.ToString();
         }
 
 
