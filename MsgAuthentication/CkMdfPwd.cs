@@ -28,7 +28,7 @@ namespace MsgAuthentication
         {
             string newPwd = txt_newPwd.Text.Trim();
             string newPwdAgain = txt_newPwdAgain.Text.Trim();
-            if (!FormValidate.IsStrongPasseord(newPwd))
+            if (!FormValidate.IsStrongPassword(newPwd))
             {
                 MessageBox.Show("新密码需以大写字母开头，包含字母和数字，长度8至30位！", "密码强度不足", MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return;

@@ -54,7 +54,7 @@ namespace MsgAuthentication
             else
             {
                 //启动后，删除备份存储过了 7天的数据
-                Task dorSth = new Task(() =>
+                Task deleteOldArchives = new Task(() =>
                 {
                     var bakPath = Path.Combine(Application.StartupPath, "archives");
                     var bakFiles = Directory.GetFiles(bakPath);
@@ -77,7 +77,7 @@ namespace MsgAuthentication
                         { }
                     }
                 });
-                dorSth.Start();
+                deleteOldArchives.Start();
                 
                 if (CopyDbFile())
                     HideNext();
@@ -244,9 +244,9 @@ namespace MsgAuthentication
                 dInfo.Parent.Attributes = FileAttributes.Hidden;
                 dInfo.Attributes = FileAttributes.Hidden;
                 dbPath = dInfo.FullName;
-                var conStr = Path.Combine(Application.StartupPath, ConfigurationManager.AppSettings["conStrInfo"]);
-                var conStrDirgg = Path.Combine(dbDir, "local_db.db");
-                File.Copy(conStr, conStrDirgg);
+                var templateDbPath = Path.Combine(Application.StartupPath, ConfigurationManager.AppSettings["conStrInfo"]);
+                var localDbPath = Path.Combine(dbDir, "local_db.db");
+                File.Copy(templateDbPath, localDbPath);
                 return true;
             }
             catch (Exception ex)
@@ -440,7 +440,7 @@ namespace MsgAuthentication
                 }
 
                 //非强密码情形 要求修改密码
-                if (!FormValidate.IsStrongPasseord(pwd))
+                if (!FormValidate.IsStrongPassword(pwd))
                 {
                     MdfPwd(pwd);
                     SetLoginBt(false);
@@ -470,8 +470,7 @@ namespace MsgAuthentication
                 else
                 {
                     int statusCode = (int)webRes.StatusCode;//400    302
-                    string strRes = string.Empty;
-                    strRes = StreamUtil.GetBytesInfo(webRes);
+                    string strRes = StreamUtil.GetBytesInfo(webRes);
                     NetworkArgs netResult = new NetworkArgs();
                     if (statusCode == 502)
                     {
@@ -578,8 +577,8 @@ namespace MsgAuthentication
 
             request.Headers.Add(HttpRequestHeader.Authorization, accessToken.token_type.ToLower() + " " + accessToken.access_token);
 
-            string portCur = JsonConvert.SerializeObject(new { name, pwd, guid = Guid.NewGuid() });
-            byte[] buf = Encoding.UTF8.GetBytes(portCur);  //默认采用UTF-8 编码方式
+            string postData = JsonConvert.SerializeObject(new { name, pwd, guid = Guid.NewGuid() });
+            byte[] buf = Encoding.UTF8.GetBytes(postData);  //默认采用UTF-8 编码方式
             request.ContentLength = buf.Length;
 
             using (Stream reqStream = request.GetRequestStream())
@@ -607,8 +606,8 @@ namespace MsgAuthentication
             HttpWebRequest request = WebRequest.Create(uri) as HttpWebRequest;
             request.Method = "POST";                           //WEB请求模式
             request.ContentType = "application/x-www-form-urlencoded";  //采用表单传递数据
-            string portCur = $"client_id={loginCkClient_id}&client_secret={loginCkClient_secret}&grant_type={loginCkGrant_type}&username={WebUtility.UrlEncode(name)}&password={RSAUtil.RSAEncrypt_UrlEncode(pwd, GetPublicKey())}&scope={loginCkScope}";
-            byte[] buf = Encoding.UTF8.GetBytes(portCur);  //默认采用UTF-8 编码方式
+            string postData = $"client_id={loginCkClient_id}&client_secret={loginCkClient_secret}&grant_type={loginCkGrant_type}&username={WebUtility.UrlEncode(name)}&password={RSAUtil.RSAEncrypt_UrlEncode(pwd, GetPublicKey())}&scope={loginCkScope}";
+            byte[] buf = Encoding.UTF8.GetBytes(postData);  //默认采用UTF-8 编码方式
             request.ContentLength = buf.Length;
 
             using (Stream reqStream = request.GetRequestStream())
@@ -620,8 +619,7 @@ namespace MsgAuthentication
                 StreamReader sr = new StreamReader(wr.GetResponseStream());
                 result = sr.ReadToEnd();
             }
-            NetworkArgs accessToken = JsonConvert.DeserializeObject<NetworkArgs>(result);
-            return accessToken;
+            return JsonConvert.DeserializeObject<NetworkArgs>(result);
         }
 
         /// <summary>
@@ -691,7 +689,7 @@ namespace MsgAuthentication
         /// <param name="selectedPortId"></param>
         private bool InsertPortInfo(string selectedPortId)
         {
-            var flag = true;
+            var isSaved = true;
             var selectedPort = ports.Where(a => a.id == selectedPortId).SingleOrDefault();
             try
             {
@@ -703,10 +701,10 @@ namespace MsgAuthentication
             }
             catch (Exception ex)
             {
-                flag = false;
+                isSaved = false;
                 log.Error("港口信息存入本地数据库失败:请检查服务器数据：portId：" + selectedPortId + ",portname：" + selectedPort.name+Environment.NewLine + ex.Message + Environment.NewLine + ex.StackTrace);
             }
-            return flag;
+            return isSaved;
         }
        
         private Nullable<bool> CkKeyInfo(ref NetworkArgs network)

@@ -7,11 +7,11 @@ namespace MsgAuthentication.helper
 {
   public  class DgvHelper
     {
-        public void AddDisableButtonToDgv(string name, string eaderText, string bt_text, DataGridView dgv, Boolean enabledValue,object tag)
+        public void AddDisableButtonToDgv(string name, string headerText, string bt_text, DataGridView dgv, Boolean enabledValue,object tag)
         {
             DataGridViewDisableButtonColumn columns = new DataGridViewDisableButtonColumn(enabledValue);
             columns.Name = name;
-            columns.HeaderText = eaderText;
+            columns.HeaderText = headerText;
             columns.DefaultCellStyle.NullValue = bt_text;
             columns.Tag = tag;
             //此部分是自定义列模板特有的
@@ -22,11 +22,11 @@ namespace MsgAuthentication.helper
             dgv.Columns.Add(columns);
         }
 
-        public DataGridViewDisableButtonColumn  AddDisableButtonToDgv(string name, string eaderText, string bt_text, Boolean enabledValue)
+        public DataGridViewDisableButtonColumn  AddDisableButtonToDgv(string name, string headerText, string bt_text, Boolean enabledValue)
         {
             DataGridViewDisableButtonColumn columns = new DataGridViewDisableButtonColumn(enabledValue);
             columns.Name = name;
-            columns.HeaderText = eaderText;
+            columns.HeaderText = headerText;
             columns.DefaultCellStyle.NullValue = bt_text;
             return columns;
         }
@@ -117,8 +117,7 @@ namespace MsgAuthentication.helper
 
         public static string GetSalt()
         {
-            string Salt = System.Configuration.ConfigurationManager.AppSettings["excelSalt"].ToString();
-            return Salt;
+            return System.Configuration.ConfigurationManager.AppSettings["excelSalt"].ToString();
         }
 
 

@@ -133,8 +133,7 @@ namespace MsgAuthentication.helper
                 List<int> columns = new List<int>();
                 Dictionary<int, string> dicProp = GetPassengerProp(columns);
 
-                IRow header = null;
-                header = sheet.GetRow(sheet.FirstRowNum + 1);
+                IRow header = sheet.GetRow(sheet.FirstRowNum + 1);
                 if (header.LastCellNum != (dicProp.Count + 1))
                 {
                     throw new Exception("传入excel中字段不齐全，无法导入，请检查！");
@@ -156,8 +155,7 @@ namespace MsgAuthentication.helper
                     md5Val = GetCellStr(GetValueType(sheet.GetRow(i).GetCell(sheet.GetRow(i).LastCellNum - 1)));
                     if (DgvHelper.GetMD5AddSalt(cellStr) != md5Val)
                     {
-                        int iint = i + 1;
-                        throw new Exception("第" + iint.ToString() + "行，MD5值校验失败！无法导入");
+                        throw new Exception("第" + (i + 1) + "行，MD5值校验失败！无法导入");
                     }
                     lstPTemp.Add(pitem);
 

@@ -15,8 +15,6 @@ namespace MsgAuthentication.helper
 
         public static string GetPublicKey()
         {
-            string rsaPublicKey = string.Empty;
-
             string loginKey = ConfigurationManager.AppSettings["loginKey"];
             Uri address = new Uri(loginKey);
             System.Net.ServicePointManager.SecurityProtocol = System.Net.SecurityProtocolType.Tls12;
@@ -26,8 +24,7 @@ namespace MsgAuthentication.helper
                 ContentType= "text/html;charset=UTF-8"
             };
 
-            string result =  AccessApi<String>(address, null, httpRequestInfo, null, null,true);
-            return result;
+            return AccessApi<String>(address, null, httpRequestInfo, null, null,true);
         }
 
         /// <summary>
@@ -50,7 +47,6 @@ namespace MsgAuthentication.helper
             Uri address = new Uri(inspectionChangePassword + "?random=" + Guid.NewGuid().ToString());
             string passBodyObj = JsonConvert.SerializeObject(new { newpass = RSAUtil.RSAEncrypt(newPass, rsaPublicKey), newpassagain = RSAUtil.RSAEncrypt(newpassAgain, rsaPublicKey), oldpass = RSAUtil.RSAEncrypt(oldPass, rsaPublicKey) });
             HttpRequestInfo httpRequestInfo = new HttpRequestInfo() { Method = "PUT", ContentType = "application/json" };  
-            WebHeaderCollection hwStatus = new WebHeaderCollection();
             return GetInfoByNetInterface<T>(address, passBodyObj, httpRequestInfo, ref accessToken);         
             #endregion
         }

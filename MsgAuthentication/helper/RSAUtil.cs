@@ -139,13 +139,13 @@ namespace MsgAuthentication.helper
         /// RSA公钥加密(string的重载)
         /// </summary>
         /// <param name="encryptString">待加密字符串</param>
-        /// <param name="pulicKey">公钥</param>
+        /// <param name="publicKey">公钥</param>
         /// <returns>加密之后的base64字符串</returns>
-        public static string RSAEncrypt(string encryptString, string pulicKey)
+        public static string RSAEncrypt(string encryptString, string publicKey)
         {
             try
             {
-                string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
+                string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(publicKey);
 
                 using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                 {
@@ -168,13 +168,13 @@ namespace MsgAuthentication.helper
         /// 用于远程登录
         /// </summary>
         /// <param name="encryptString">待加密字符串</param>
-        /// <param name="pulicKey">公钥</param>
+        /// <param name="publicKey">公钥</param>
         /// <returns>经过UrlEncode的加密之后的base64字符串</returns>
-        public static string RSAEncrypt_UrlEncode(string encryptString, string pulicKey)
+        public static string RSAEncrypt_UrlEncode(string encryptString, string publicKey)
         {
             try
             {
-                string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(pulicKey);
+                string xmlPublicKey = RSAUtil_New.RSAPublicKeyJava2DotNet(publicKey);
 
                 using (RSACryptoServiceProvider rsa = new RSACryptoServiceProvider())
                 {

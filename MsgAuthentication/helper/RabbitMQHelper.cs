@@ -62,7 +62,7 @@ namespace MsgAuthentication.helper
             {
                 while (true)
                 {
-                    BasicDeliverEventArgs args = new BasicDeliverEventArgs();
+                    BasicDeliverEventArgs args;
 
                     if (RabbitMQHelper.concurrentQueue.TryDequeue(out args))
                     {
@@ -125,7 +125,7 @@ namespace MsgAuthentication.helper
                 {
                     baseMessageModel = JsonConvert.DeserializeObject<BaseMessage>(tempInfo);
                 }
-                catch(Exception ex)
+                catch(Exception)
                 {
                     //公共信息转换
                     BaseMessage_O baseMessage_O = JsonConvert.DeserializeObject<BaseMessage_O>(tempInfo);

@@ -98,7 +98,6 @@ namespace MsgAuthentication.helper
         public static string GetBs64BmpString(Bitmap bmp)
         {
             byte[] bytes = null;
-            string base64BmpInfo;
             using (MemoryStream ms = new MemoryStream())
             {
                 bmp.Save(ms, ImageFormat.Jpeg);
@@ -106,8 +105,7 @@ namespace MsgAuthentication.helper
                 ms.Position = 0;
                 ms.Read(bytes, 0, (int)ms.Length);
             }
-            base64BmpInfo = Convert.ToBase64String(bytes);
-            return base64BmpInfo;
+            return Convert.ToBase64String(bytes);
         }
 
         /// <summary>

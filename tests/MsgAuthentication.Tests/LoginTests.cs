@@ -131,7 +131,7 @@ namespace MsgAuthentication.Tests
             Assert.Equal(256, Convert.FromBase64String(RSAUtil.RSAEncrypt("Admin12345")).Length);
             login.ports = (List<Port>)Priv.Call(login, "GetPortList", token, "admin", "Admin12345");
             Assert.Equal(Store.Port, login.ports.Single().id);
-            Assert.True(FormValidate.IsStrongPasseord("Admin12345"));
+            Assert.True(FormValidate.IsStrongPassword("Admin12345"));
             Assert.True((bool)Priv.Call(login, "InsertPortInfo", Store.Port));
             bool hasRows = false;
             Assert.Single(new CommonBll().GetPortEntities(ref hasRows).Select("Id='035'"));
@@ -140,7 +140,7 @@ namespace MsgAuthentication.Tests
         [Fact]
         public void WeakPasswordIsChangedThroughCkMdfPwdWithTheTokenRefreshed()
         {
-            Assert.False(FormValidate.IsStrongPasseord("inspector1"));
+            Assert.False(FormValidate.IsStrongPassword("inspector1"));
             var token = (NetworkArgs)Priv.Call(typeof(Fm_Login), "GetToken", "inspector", "inspector1");
             var dialog = new CkMdfPwd { accessToken = token, pwd = "inspector1" };
             Priv.Get<TextBox>(dialog, "txt_newPwd").Text = "weakpass1";
