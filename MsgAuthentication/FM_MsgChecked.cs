@@ -9,14 +9,13 @@ using System.Drawing;
 using System.Windows.Forms;
 using System.Data;
 using Entity;
+using Entity.Enum;
 using Repository;
-using MsgAuthentication.helper;
 using System.Timers;
 using System.Runtime.InteropServices;
 using System.Text;
 using System.Threading;
 using System.Threading.Tasks;
-using StreamUtil = MsgAuthentication.helper.StreamUtil;
 using System.Drawing.Imaging;
 using System.IO;
 using System.Configuration;
@@ -157,7 +156,7 @@ namespace MsgAuthentication
 
         private string psgName = "";
 
-        private int cardType = 111;
+        private int cardType = (int)CertType.身份证;
 
 
         /// <summary>
@@ -373,7 +372,7 @@ namespace MsgAuthentication
 
             InitChoosePassenger();
 
-            cbb_cardType.SelectedValue = 111;
+            cbb_cardType.SelectedValue = (int)CertType.身份证;
         }
 
         /// <summary>
@@ -558,11 +557,9 @@ namespace MsgAuthentication
                                     baseMsg.msgId = Guid.NewGuid();
                                     baseMsg.type = "passenger";
                                     baseMsg.timestamp = DateTime.Now;
-                                    var bodys = new List<Passenger>();
-                                    bodys = passengers;
-                                    foreach (var item in bodys)
+                                    foreach (var item in passengers)
                                     {
-                                        if (item.certType == 111 && File.Exists(item.certImgUrl))
+                                        if (item.certType == (int)CertType.身份证 && File.Exists(item.certImgUrl))
                                         {
                                             item.certImgUrl = StreamUtil.GetBs64BmpString(StreamUtil.GetBitmap(item.certImgUrl));
                                         }
@@ -571,7 +568,7 @@ namespace MsgAuthentication
                                             item.sceneImgUrl = StreamUtil.GetBs64BmpString(StreamUtil.GetBitmap(item.sceneImgUrl));
                                         }
                                     }
-                                    baseMsg.body = bodys;
+                                    baseMsg.body = passengers;
                                     RabbitMQHelper.SendInfoToQueue(baseMsg, "断网后数据重发,");
                                     simpleBll.UpdatePsgStatus(passengers);
                                 }
@@ -721,7 +718,6 @@ namespace MsgAuthentication
 
                 req.body = passengers;
                 req.eventType = "create";
-                req.eventType = "create";
 
                 try
                 {
@@ -768,14 +764,9 @@ namespace MsgAuthentication
         }
         private void GetDgv2Date()
         {
-            var cruiseId = dataGridView2.CurrentRow.Cells["CruiseId"].Value.ToString();
-            DateTime cruisePlanDeptDateDateTime1 = DateTime.Parse(dataGridView2.CurrentRow.Cells["发航时间"].Value.ToString());
+            cruisePlanDeptDate = DateTime.Parse(dataGridView2.CurrentRow.Cells["发航时间"].Value.ToString());
 
-            DateTime cruisePlanArrDateDateTime1 = DateTime.Parse(dataGridView2.CurrentRow.Cells["到港时间"].Value.ToString());
-
-            cruisePlanDeptDate = cruisePlanDeptDateDateTime1;
-
-            cruisePlanArrDate = cruisePlanArrDateDateTime1;
+            cruisePlanArrDate = DateTime.Parse(dataGridView2.CurrentRow.Cells["到港时间"].Value.ToString());
         }
         /// <summary>
         /// Dvg2的按钮点击，【发航】，【取消发航】
@@ -814,7 +805,7 @@ namespace MsgAuthentication
 
                         var ygRate = dataGridView2.CurrentRow.Cells["已查验"].Value.ToString();
                         var wgRate = dataGridView2.CurrentRow.Cells["未查验"].Value.ToString();
-                        var cruiseRate = ygRate.ToString() + "/" + wgRate.ToString();
+                        var cruiseRate = ygRate + "/" + wgRate;
                         if (!CkRateInfo(cruiseRate))
                         {
                             return;
@@ -1315,10 +1306,7 @@ namespace MsgAuthentication
         {
             lock (lockObj)
             {
-                var srCardType = cardType;
-                var srcdt = cdt;
-                var srpsgName = psgName;
-                SearchPassengers(srcdt, srpsgName, srCardType, pageIndex, rows);
+                SearchPassengers(cdt, psgName, cardType, pageIndex, rows);
             }
             Dvg1FirstRowSelected();
             SetBtSearchInfo("查询(&Q)", true);
@@ -1343,7 +1331,7 @@ namespace MsgAuthentication
         /// <summary>
         /// 查询旅客信息
         /// </summary>
-        private void SearchPassengers(string srcdt, string srpsgName = "", int srCardType = 111, int pageIndex = 1, int rows = 10)
+        private void SearchPassengers(string srcdt, string srpsgName = "", int srCardType = (int)CertType.身份证, int pageIndex = 1, int rows = 10)
         {
             bool isOk = false;
             var psgCdt = new PsgCdt();
@@ -1978,32 +1966,32 @@ namespace MsgAuthentication
                 pb_cardimage.ImageLocation = Application.StartupPath + "\\Packages resoure\\CRV100UC\\zp.bmp";
 
                 byte[] name = new byte[40];
-                int flag = 30;
-                CVRSDK.GetPeopleName(ref name[0], ref flag);
+                int length = 30;
+                CVRSDK.GetPeopleName(ref name[0], ref length);
                 byte[] samid = new byte[40];
-                flag = 36;
-                CVRSDK.GetPeopleIDCode(ref samid[0], ref flag);
+                length = 36;
+                CVRSDK.GetPeopleIDCode(ref samid[0], ref length);
                 byte[] nation = new byte[30];
-                flag = 3;
-                CVRSDK.GetPeopleNation(ref nation[0], ref flag);
+                length = 3;
+                CVRSDK.GetPeopleNation(ref nation[0], ref length);
                 byte[] startdate = new byte[30];
-                flag = 16;
-                CVRSDK.GetStartDate(ref startdate[0], ref flag);
+                length = 16;
+                CVRSDK.GetStartDate(ref startdate[0], ref length);
                 byte[] birthday = new byte[30];
-                flag = 16;
-                CVRSDK.GetPeopleBirthday(ref birthday[0], ref flag);
+                length = 16;
+                CVRSDK.GetPeopleBirthday(ref birthday[0], ref length);
                 byte[] address = new byte[100];
-                flag = 70;
-                CVRSDK.GetPeopleAddress(ref address[0], ref flag);
+                length = 70;
+                CVRSDK.GetPeopleAddress(ref address[0], ref length);
                 byte[] enddate = new byte[30];
-                flag = 16;
-                CVRSDK.GetEndDate(ref enddate[0], ref flag);
+                length = 16;
+                CVRSDK.GetEndDate(ref enddate[0], ref length);
                 byte[] department = new byte[70];
-                flag = 30;
-                CVRSDK.GetDepartment(ref department[0], ref flag);
+                length = 30;
+                CVRSDK.GetDepartment(ref department[0], ref length);
                 byte[] sex = new byte[30];
-                flag = 3;
-                CVRSDK.GetPeopleSex(ref sex[0], ref flag);
+                length = 3;
+                CVRSDK.GetPeopleSex(ref sex[0], ref length);
                 byte[] sams = new byte[70];
                 CVRSDK.CVR_GetSAMID(ref sams[0]);
 
@@ -2020,7 +2008,7 @@ namespace MsgAuthentication
                 var vend = Encoding.GetEncoding("GB2312").GetString(enddate).Replace("\0", "").Trim();
                 lblValidDate.Text = vstart + "-" + vend;
 
-                GenegerateCardinfo(vstart, vend);
+                GenerateCardinfo(vstart, vend);
             }
 
             catch (Exception ex)
@@ -2032,7 +2020,7 @@ namespace MsgAuthentication
         /// <summary>
         /// 生成cardinfo对象
         /// </summary>
-        private void GenegerateCardinfo(string vstart, string vend)
+        private void GenerateCardinfo(string vstart, string vend)
         {
             cardinfo = new CardInfo();
             cardinfo.address = lblAddress.Text;
@@ -2155,7 +2143,7 @@ namespace MsgAuthentication
 
         private void tb_cdt_KeyPress(object sender, KeyPressEventArgs e)
         {
-            if (e.KeyChar == (char)13)
+            if (e.KeyChar == (char)Keys.Enter)
             {
                 SendKeys.Send("{tab}");
                 this.btSearch_Click(sender, e);
